@@ -63,7 +63,7 @@ namespace EasyWinOpt
     {
       Descriptions.Clear();
       if (m_Steps == null) return "The Optimization Steps are not open.";
-      foreach (string[] Step in m_Steps) Descriptions.Add(Step.Length > 1 ? Step[1] : Step[0]);
+      foreach (string[] Step in m_Steps) Descriptions.Add(Step[1]);
       return "OK";
     }//GetDescriptions=============================================================
 

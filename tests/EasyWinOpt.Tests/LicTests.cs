@@ -23,6 +23,7 @@ namespace EasyWinOpt.Tests
     public void RegisterRefusesABadKey()
     {
       string Folder = Directory.CreateDirectory("/tmp/EasyWinOpt.Tests.lic").FullName;
+      File.Delete(Folder + "\\EasyWinOpt.lic");
       bool Raised = false;
       LicMgrF LMF = new LicMgrF();
       LMF.m_sExePath = Folder;
