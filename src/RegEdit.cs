@@ -284,7 +284,7 @@ namespace EasyWinOpt
                     for (int sk2Ind = 0; sk2Ind < sk2Count; ++sk2Ind)
                     {
                         String keyName2 = names2[sk2Ind];
-                        if (String.Compare(keyName2, ParentKeyName, true) != 0)
+                        if (String.Compare(keyName2, ParentKeyName, StringComparison.OrdinalIgnoreCase) != 0)
                             continue;
                         SubPath = DiskLevel2SubPath + "\\" + keyName1 + "\\" + keyName2;
                         rk3 = Registry.LocalMachine.OpenSubKey(RootPath + "\\" + DiskLevel2SubPath + "\\" + keyName1 + "\\" + keyName2);
@@ -297,7 +297,7 @@ namespace EasyWinOpt
                         for (int sk3Ind = 0; sk3Ind < sk3Count; ++sk3Ind)
                         {
                             String keyName3 = names3[sk3Ind];
-                            if (String.Compare(keyName3, KeyName, true) != 0)
+                            if (String.Compare(keyName3, KeyName, StringComparison.OrdinalIgnoreCase) != 0)
                                 continue;
                             KeyExists = true;
                             rk4 = Registry.LocalMachine.OpenSubKey(RootPath + "\\" + DiskLevel2SubPath + "\\" + keyName1 + "\\" + keyName2 + "\\" + keyName3);
@@ -403,7 +403,7 @@ namespace EasyWinOpt
                     for (int sk2Ind = 0; sk2Ind < sk2Count; ++sk2Ind)
                     {
                         String keyName2 = names2[sk2Ind];
-                        // Matching is by substring and ignores case, as key names do. A key with both vendor and
+                        // Matching is by substring and ignores case, as the registry does. A key with both vendor and
                         // product matches first; otherwise a key holding "Prod_" followed by the
                         // first word is accepted.
                         if (keyName2.ToUpperInvariant().Contains(KeyName1.ToUpperInvariant()) && keyName2.ToUpperInvariant().Contains(KeyName2.ToUpperInvariant()))
@@ -510,7 +510,7 @@ namespace EasyWinOpt
                             for (int sk4Ind = 0; sk4Ind < sk4Count; ++sk4Ind)
                             {
                                 String keyName4 = names4[sk4Ind];
-                                if (String.Compare(keyName4, Level4Name, true) != 0)
+                                if (String.Compare(keyName4, Level4Name, StringComparison.OrdinalIgnoreCase) != 0)
                                     continue;
                                 rk5 = Registry.LocalMachine.OpenSubKey(RootPath + "\\" + keyName1 + "\\" + keyName2 + "\\" + keyName3 + "\\" + keyName4);
                                 int sk5Count = rk5.SubKeyCount;
@@ -520,7 +520,7 @@ namespace EasyWinOpt
                                 for (int sk5Ind = 0; sk5Ind < sk5Count; ++sk5Ind)
                                 {
                                     String keyName5 = names5[sk5Ind];
-                                    if (String.Compare(keyName5, Level5Name, true) != 0)
+                                    if (String.Compare(keyName5, Level5Name, StringComparison.OrdinalIgnoreCase) != 0)
                                         continue;
                                     rk6 = Registry.LocalMachine.OpenSubKey(RootPath + "\\" + keyName1 + "\\" + keyName2 + "\\" + keyName3 + "\\" + keyName4 + "\\" + keyName5);
                                     int vc6 = rk6.ValueCount;

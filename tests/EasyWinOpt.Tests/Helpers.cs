@@ -8,6 +8,7 @@ using EasyWinOpt;
 using Microsoft.Win32;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Xunit.AssemblyFixture(typeof(EasyWinOpt.Tests.RegistrySettled))]
 
 namespace EasyWinOpt.Tests
 {
@@ -74,6 +75,18 @@ namespace EasyWinOpt.Tests
       finally { T.Stop(); T.Dispose(); }
       Application.DoEvents();
       return Captions;
+    }
+  }
+
+  /// <summary>
+  /// Mono's registry flushes each changed key from a timer 3 s after the change. Mono can fail the
+  /// run when it shuts down while such a timer is due, so the run ends only after they have fired.
+  /// </summary>
+  public sealed class RegistrySettled : IDisposable
+  {
+    public void Dispose()
+    {
+      System.Threading.Thread.Sleep(3500);
     }
   }
 }
