@@ -44,19 +44,21 @@ namespace Vanara.PInvoke
 
         public static Win32Error PowerSetActiveScheme(IntPtr UserRootPowerKey, ref Guid SchemeGuid)
         {
-            if (OpenSchemes().OpenSubKey(SchemeGuid.ToString()) == null)
+            RegistryKey Schemes = OpenSchemes();
+            if (Schemes.OpenSubKey(SchemeGuid.ToString()) == null)
                 return Win32Error.ERROR_FILE_NOT_FOUND;
-            OpenSchemes().SetValue("ActivePowerScheme", SchemeGuid.ToString());
+            Schemes.SetValue("ActivePowerScheme", SchemeGuid.ToString());
             return Win32Error.ERROR_SUCCESS;
         }
 
         public static Win32Error PowerDuplicateScheme(IntPtr RootPowerKey, ref Guid SourceSchemeGuid, ref SafeLocalHandle DestinationSchemeGuid)
         {
-            RegistryKey Source = OpenSchemes().OpenSubKey(SourceSchemeGuid.ToString());
+            RegistryKey Schemes = OpenSchemes();
+            RegistryKey Source = Schemes.OpenSubKey(SourceSchemeGuid.ToString());
             if (Source == null)
                 return Win32Error.ERROR_FILE_NOT_FOUND;
             Guid NewGuid = Guid.NewGuid();
-            CopyKey(Source, OpenSchemes().CreateSubKey(NewGuid.ToString()));
+            CopyKey(Source, Schemes.CreateSubKey(NewGuid.ToString()));
 
             // Windows hands the new GUID back in memory of its own; LocalAlloc is absent here, so the
             // handle wraps memory from AllocHGlobal and does not free it.
@@ -80,9 +82,10 @@ namespace Vanara.PInvoke
 
         public static Win32Error PowerDeleteScheme(IntPtr RootPowerKey, ref Guid SchemeGuid)
         {
-            if (OpenSchemes().OpenSubKey(SchemeGuid.ToString()) == null)
+            RegistryKey Schemes = OpenSchemes();
+            if (Schemes.OpenSubKey(SchemeGuid.ToString()) == null)
                 return Win32Error.ERROR_FILE_NOT_FOUND;
-            OpenSchemes().DeleteSubKeyTree(SchemeGuid.ToString());
+            Schemes.DeleteSubKeyTree(SchemeGuid.ToString());
             return Win32Error.ERROR_SUCCESS;
         }
 
