@@ -63,13 +63,15 @@ namespace EasyWinOpt
 
     private void GetActualPowerScheme()
     {
-      string s1, s2;
+      string s1, s2, sRes;
       m_PM = new PwrMgr();
-      m_PM.GetActivePowerScheme(out s1, out s2);
+      sRes = m_PM.GetActivePowerScheme(out s1, out s2);
+      if (sRes != "OK") MessageBox.Show(sRes, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
       PSTB.Text = s1;
       m_PSNames = new List<string>();
       m_PSGUIDs = new List<string>();
-      m_PM.EnumeratePowerSchemes(m_PSNames, m_PSGUIDs);
+      sRes = m_PM.EnumeratePowerSchemes(m_PSNames, m_PSGUIDs);
+      if (sRes != "OK") MessageBox.Show(sRes, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
       // The button is enabled only when the EasyWinOpt scheme exists and is not already active.
       if (s1 == "EasyWinOpt Power Scheme") ChangeB.Enabled = false;
       else

@@ -177,10 +177,11 @@ namespace EasyWinOpt
                 // Replace the name of the new Power Scheme
                 //
                 String NewFriendlyName = EasyWinOpt.PwrMgr.EASYWINOPT_SCHEMENAME;
-                // The size is in bytes of UTF-16 text without a terminator: the 23-character
-                // scheme name gives 46.
-                UInt32 NameSize = (UInt32)(2 * NewFriendlyName.Length);
+                // The size is in bytes of UTF-16 text with its terminator: the 23-character
+                // scheme name gives 48.
+                UInt32 NameSize = (UInt32)(2 * (NewFriendlyName.Length + 1));
                 dwRet = PowrProf.PowerWriteFriendlyName(IntPtr.Zero, NewGuidPtr, IntPtr.Zero, IntPtr.Zero, NewFriendlyName, NameSize);
+                Marshal.FreeHGlobal(NewGuidPtr);
                 // If renaming fails, the copy still exists under its inherited name and NewGUID is
                 // already set.
                 if (dwRet != Win32Error.ERROR_SUCCESS)

@@ -18,15 +18,16 @@ namespace EasyWinOpt
         public static String ReadValue(String KeyPath, String ValueName, out String ValueKind, List<string> Values)
         {
             ValueKind = "";
+            RegistryKey rk1 = null;
 
             try
             {
                 // A missing key gives null, so the next call throws; the catch reports this as an
                 // error.
-                RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(KeyPath);
+                rk1 = Registry.LocalMachine.OpenSubKey(KeyPath);
                 RegistryValueKind ValKind = rk1.GetValueKind(ValueName);
                 ValueKind = ValKind.ToString();
-                Object Val = rk1.GetValue(ValueName);
+                Object Val = rk1.GetValue(ValueName, null, RegistryValueOptions.DoNotExpandEnvironmentNames);
 
                 switch (ValKind)
                 {
@@ -79,6 +80,11 @@ namespace EasyWinOpt
             {
                 return "Error reading Key. Exception: " + ex.Message;
             }
+            finally
+            {
+                if (rk1 != null)
+                    rk1.Close();
+            }
             return "OK";
         }
 
@@ -89,11 +95,13 @@ namespace EasyWinOpt
         /// </summary>
         public static String WriteValue(String KeyPath, String ValueName, String ValueKind, List<string> Values)
         {
+            RegistryKey rk1 = null;
+
             try
             {
                 // The key must already exist and be opened writable; this needs rights to change
                 // HKLM.
-                RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(KeyPath, true);
+                rk1 = Registry.LocalMachine.OpenSubKey(KeyPath, true);
 
                 switch (ValueKind)
                 {
@@ -186,6 +194,11 @@ namespace EasyWinOpt
             {
                 return "Error reading Key. Exception: " + ex.Message;
             }
+            finally
+            {
+                if (rk1 != null)
+                    rk1.Close();
+            }
             return "OK";
         }
 
@@ -194,10 +207,12 @@ namespace EasyWinOpt
         {
             try
             {
-                RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(KeyPath, true);
-                // Deleting a value that does not exist throws, and the catch reports it as an
-                // error.
-                rk1.DeleteValue(ValueName);
+                using (RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(KeyPath, true))
+                {
+                    // Deleting a value that does not exist throws, and the catch reports it as an
+                    // error.
+                    rk1.DeleteValue(ValueName);
+                }
             }
             catch (Exception ex)
             {
@@ -211,9 +226,11 @@ namespace EasyWinOpt
         {
             try
             {
-                RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(KeyPath, true);
-                // DeleteSubKey throws if the subkey still has subkeys of its own.
-                rk1.DeleteSubKey(SubKeyName);
+                using (RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(KeyPath, true))
+                {
+                    // DeleteSubKey throws if the subkey still has subkeys of its own.
+                    rk1.DeleteSubKey(SubKeyName);
+                }
             }
             catch (Exception ex)
             {
@@ -227,9 +244,11 @@ namespace EasyWinOpt
         {
             try
             {
-                RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(KeyPath, true);
-                // Opens the subkey instead if it already exists, so repeated calls succeed.
-                rk1.CreateSubKey(SubKeyName);
+                using (RegistryKey rk1 = Registry.LocalMachine.OpenSubKey(KeyPath, true))
+                {
+                    // Opens the subkey instead if it already exists, so repeated calls succeed.
+                    rk1.CreateSubKey(SubKeyName).Close();
+                }
             }
             catch (Exception ex)
             {
@@ -387,6 +406,7 @@ namespace EasyWinOpt
 
                 int sk1Count = rk1.SubKeyCount;
                 names1 = rk1.GetSubKeyNames();
+                rk1.Close();
                 for (int sk1Ind = 0; sk1Ind < sk1Count; ++sk1Ind)
                 {
                     // Only the IDE and SCSI enumerators are searched; disks listed under any other
@@ -397,9 +417,10 @@ namespace EasyWinOpt
                     String keyName1 = names1[sk1Ind];
                     rk2 = Registry.LocalMachine.OpenSubKey(RootPath + "\\" + keyName1);
                     int sk2Count = rk2.SubKeyCount;
+                    names2 = rk2.GetSubKeyNames();
+                    rk2.Close();
                     if (sk2Count == 0)
                         continue;
-                    names2 = rk2.GetSubKeyNames();
                     for (int sk2Ind = 0; sk2Ind < sk2Count; ++sk2Ind)
                     {
                         String keyName2 = names2[sk2Ind];
