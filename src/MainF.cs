@@ -29,7 +29,7 @@ namespace EasyWinOpt
     private SaveFileDialog BackUpSD;
     private OpenFileDialog RollBackOD;
     private string m_sExePath;
-    private bool m_bJustRegietered = false;
+    private bool m_bJustRegistered = false;
     private ToolStripSeparator Tools_Sep2MI;
     private ToolStripMenuItem Tools_InspectPSMI;
 
@@ -124,7 +124,7 @@ namespace EasyWinOpt
       LMF = null;
       // OnLicRegistered sets this flag while the modal dialog is open. Once set, it stays true for
       // the rest of the session.
-      if (m_bJustRegietered)
+      if (m_bJustRegistered)
       {
         if (!IsAdministrator()) MessageBox.Show("You should run this program as Administrator.", "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
       }
@@ -217,7 +217,7 @@ namespace EasyWinOpt
     }//Help_AboutMI_Click==========================================================
 
     /// <summary>
-    /// Det if user is an administrator
+    /// Determines if the user is an administrator
     /// </summary>
     /// <returns>True if administrator</returns>
     private bool IsAdministrator()
@@ -237,7 +237,7 @@ namespace EasyWinOpt
       //Enable Optimization
       EnableControls();
       // File_LicMgrMI_Click reads this flag after the licence dialog returns.
-      m_bJustRegietered = true;
+      m_bJustRegistered = true;
     }//OnLicRegistered============================================================
 
     /// <summary>
