@@ -50,7 +50,7 @@ namespace EasyWinOpt
                             int ind;
                             int max = Bytes.Length;
                             for (ind = 0; ind < max; ++ind)
-                                Values.Add(((byte)Bytes[ind]).ToString());
+                                Values.Add(Bytes[ind].ToString());
                             break;
                         }
 
@@ -367,7 +367,7 @@ namespace EasyWinOpt
         public static String GetDiskLevel2SubPath(String RootPath, out String Level2SubPath)
         {
             String DiskCaption;
-            char[] delimitors = { ' ' };
+            char[] delimiters = { ' ' };
             String[] words;
 
             Level2SubPath = "";
@@ -382,7 +382,7 @@ namespace EasyWinOpt
             //
             // Split into separate words in the Disk Caption
             //
-            words = DiskCaption.Split(delimitors, StringSplitOptions.RemoveEmptyEntries);
+            words = DiskCaption.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
             // A caption "ABC XYZ 1" gives "Disk&Ven_ABC", "Prod_XYZ" and "Prod_ABC". A one-word
             // caption makes KeyName2 and KeyName3 a fixed text, so only KeyName1 can match, and
             // only together with that text.
