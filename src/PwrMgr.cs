@@ -4,8 +4,6 @@ using static Vanara.PInvoke.Kernel32;
 using static Vanara.PInvoke.PowrProf;
 using System;
 using System.Runtime.InteropServices;
-using SysDraw = System.Drawing;
-using System.Timers;
 using System.Collections.Generic;
 
 namespace EasyWinOpt
@@ -161,13 +159,13 @@ namespace EasyWinOpt
                 //
                 // Read the new Scheme Guid from the SafeLocalHandle
                 //
-                Guid Guid = DestSchemeGuidPtr.ToStructure<Guid>();
-                NewGUID = Guid.ToString();
+                Guid NewSchemeGuid = DestSchemeGuidPtr.ToStructure<Guid>();
+                NewGUID = NewSchemeGuid.ToString();
 
                 //
                 // Copy the new Guid to unmanaged memory
                 //
-                byte[] GuidBytes = Guid.ToByteArray();
+                byte[] GuidBytes = NewSchemeGuid.ToByteArray();
                 // PowerWriteFriendlyName takes the scheme GUID by pointer, so the 16 GUID bytes
                 // are copied into unmanaged memory.
                 IntPtr NewGuidPtr = Marshal.AllocHGlobal(GuidBytes.Length);
@@ -176,7 +174,7 @@ namespace EasyWinOpt
                 //
                 // Replace the name of the new Power Scheme
                 //
-                String NewFriendlyName = EasyWinOpt.PwrMgr.EASYWINOPT_SCHEMENAME;
+                String NewFriendlyName = EASYWINOPT_SCHEMENAME;
                 // The size is in bytes of UTF-16 text with its terminator: the 23-character
                 // scheme name gives 48.
                 UInt32 NameSize = (UInt32)(2 * (NewFriendlyName.Length + 1));
@@ -189,7 +187,7 @@ namespace EasyWinOpt
                 //
                 // Retrieve the friendly name for the new power scheme
                 //
-                NewName = PowrProf.PowerReadFriendlyName(Guid);
+                NewName = PowrProf.PowerReadFriendlyName(NewSchemeGuid);
             }
             catch (System.Exception ex)
             {
@@ -225,7 +223,7 @@ namespace EasyWinOpt
             // The first scheme with that name wins; later copies with the same name are ignored.
             for (ind = 0; ind < max; ++ind)
             {
-                if (Names[ind] == EasyWinOpt.PwrMgr.EASYWINOPT_SCHEMENAME)
+                if (Names[ind] == EASYWINOPT_SCHEMENAME)
                 {
                     GUID = GUIDs[ind];
                     break;
