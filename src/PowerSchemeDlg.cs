@@ -1,8 +1,6 @@
-using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Vanara.PInvoke;
 
 namespace EasyWinOpt
 {
@@ -49,7 +47,7 @@ namespace EasyWinOpt
 
       // m_PSNames and m_PSGUIDs are parallel lists, so the same index gives the GUID. If no scheme
       // has this name, nothing happens.
-      iPos = m_PSNames.IndexOf("EasyWinOpt Power Scheme");
+      iPos = m_PSNames.IndexOf(PwrMgr.EASYWINOPT_SCHEMENAME);
       if (iPos == -1) return;
 
       //Change Power Scheme to the one Handled by EasyWinOpt
@@ -73,10 +71,10 @@ namespace EasyWinOpt
       sRes = m_PM.EnumeratePowerSchemes(m_PSNames, m_PSGUIDs);
       if (sRes != "OK") MessageBox.Show(sRes, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
       // The button is enabled only when the EasyWinOpt scheme exists and is not already active.
-      if (s1 == "EasyWinOpt Power Scheme") ChangeB.Enabled = false;
+      if (s1 == PwrMgr.EASYWINOPT_SCHEMENAME) ChangeB.Enabled = false;
       else
       {
-        if (m_PSNames.Contains("EasyWinOpt Power Scheme")) ChangeB.Enabled = true;
+        if (m_PSNames.Contains(PwrMgr.EASYWINOPT_SCHEMENAME)) ChangeB.Enabled = true;
         else ChangeB.Enabled = false;
       }
     }
